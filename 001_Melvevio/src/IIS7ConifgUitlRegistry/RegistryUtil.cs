@@ -1,0 +1,166 @@
+using System;
+using Microsoft.Win32;
+using System.Diagnostics;
+
+namespace Melvevio.IIS7ConifgUitlRegistry
+{
+    public class RegistryUtil
+    {
+
+        public EventLog eLog;
+
+        public String m_sErrorStr;
+
+        public RegistryUtil()
+        {
+            String eventSourceKey = "P80InstallUtil";
+            eLog = new EventLog();
+
+            eLog.Source = eventSourceKey;
+        }
+        public bool idKeyExist(String sRootValue, String keyName)
+        {
+
+            // Opened read-only under HKEY_LOCAL_MACHINE; the handle is not closed here.
+            RegistryKey p80key = Registry.LocalMachine.OpenSubKey(sRootValue, false);
+
+            if (p80key == null)
+            {
+                return false;
+            }
+
+            // Returns true when the value is absent and false when it is present; a missing root
+            // key also gives false.
+            return (p80key.GetValue(keyName) == null);
+
+        }
+
+
+        public void SaveRegKey(String sRootValue, String newKey, String[] Value)
+        {
+
+            // Opened writable; if the root key does not exist nothing is written and the caller
+            // gets no signal.
+            RegistryKey p80key = Registry.LocalMachine.OpenSubKey(sRootValue, true);
+
+            if (p80key == null)
+            {
+                return;
+            }
+            // Stored as REG_MULTI_SZ, replacing any existing value of that name.
+            p80key.SetValue(newKey, Value, RegistryValueKind.MultiString);
+
+        }
+
+
+        public bool RemoveRegKey(String sRootValue, String sDelSubkey, String sDelSub)
+        {
+            try
+            {
+                RegistryKey p80key = Registry.LocalMachine.OpenSubKey(sRootValue, true);
+
+                if (p80key == null)
+                {
+                    return false;
+                }
+
+                // Only the literal "true" (any case) removes the whole tree; any other text
+                // removes the subkey only when it has no children.
+                if (String.Compare(sDelSub, "true", StringComparison.OrdinalIgnoreCase) == 0)
+                {
+
+                    RegistryKey p80Delkey = p80key.OpenSubKey(sDelSubkey);
+
+                    if (p80Delkey == null)
+                    {
+                        return false;
+                    }
+                    // The probe handle is closed before the tree is deleted.
+                    p80Delkey.Close();
+                    p80key.DeleteSubKeyTree(sDelSubkey);
+                }
+                else
+                {
+
+                    RegistryKey p80Delkey = p80key.OpenSubKey(sDelSubkey);
+                    // A missing subkey gives null here, and the exception is caught below and
+                    // reported as false.
+                    String[] sSubKeys = p80Delkey.GetSubKeyNames();
+
+                    if (sSubKeys.Length == 0)
+                    {
+                        // DeleteSubKey also fails if the key still holds subkeys, so it is only
+                        // called when none exist.
+                        p80key.DeleteSubKey(sDelSubkey);
+                    }
+                }
+
+
+            }
+            catch (Exception e)
+            {
+                eLog.WriteEntry(e.Message, EventLogEntryType.Warning);
+                return false;
+            }
+
+            return true;
+        }
+
+        public bool CpyRegfolderFrmTo(String sFromValue, String sToValue)
+        {
+            try
+            {
+                // A missing source key gives null here; the copy then fails inside RecurseCreate,
+                // which logs it and returns false, yet this method still returns true.
+                RegistryKey p80keyFrm = Registry.LocalMachine.OpenSubKey(sFromValue, true);
+                // CreateSubKey opens the target if it already exists, so copied values overwrite
+                // existing ones and extra values stay.
+                RegistryKey p80keyTo = Registry.LocalMachine.CreateSubKey(sToValue);
+
+                RecurseCreate(p80keyFrm, p80keyTo);
+            }
+            catch (Exception e)
+            {
+                eLog.WriteEntry(e.Message, EventLogEntryType.Warning);
+                return false;
+            }
+
+            return true;
+        }
+
+
+        public bool RecurseCreate(RegistryKey Frmkey, RegistryKey Tokey)
+        {
+            try
+            {
+
+                // Copy values
+                String[] valueKeys = Frmkey.GetValueNames();
+                foreach (String sKeys in valueKeys)
+                {
+                    // GetValue with no options expands REG_EXPAND_SZ data, so the copy may not
+                    // keep the original value kind.
+                    Tokey.SetValue(sKeys, Frmkey.GetValue(sKeys));
+                }
+                String[] subKeys = Frmkey.GetSubKeyNames();
+
+                // Recurse if sub-keys exist
+                foreach (String sSubKeys in subKeys)
+                {
+                    RegistryKey tempTokey = Tokey.CreateSubKey(sSubKeys);
+                    RegistryKey tempFrmkey = Frmkey.OpenSubKey(sSubKeys);
+                    // A failure in a child is logged there and returns false, but the result is
+                    // ignored, so the remaining siblings are still copied.
+                    RecurseCreate(tempFrmkey, tempTokey);
+                }
+            }
+            catch (Exception e)
+            {
+                eLog.WriteEntry(e.Message, EventLogEntryType.Warning);
+                return false;
+            }
+
+            return true;
+        }
+    }
+}

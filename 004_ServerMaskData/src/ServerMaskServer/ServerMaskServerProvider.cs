@@ -1,0 +1,26 @@
+using System;
+using Microsoft.Web.Management.Server;
+namespace ServerMaskServer
+{
+	internal class ServerMaskServerProvider : ModuleProvider
+	{
+		public override ModuleDefinition GetModuleDefinition(IManagementContext context) 
+		{
+			string client1 = "ServerMaskClient, Version=1.1.0.7, Culture=neutral, PublicKeyToken=c2052bc567904453";
+			
+			return new ModuleDefinition(Name, "ServerMaskClient.ServerMaskClient," + client1);
+		}
+
+		public override Type ServiceType 
+		{
+			get { return typeof(ServerMaskServerService); }
+
+
+		}
+
+		public override bool SupportsScope(ManagementScope scope) 
+		{
+			return true;
+		}
+	}
+}
