@@ -437,7 +437,7 @@ namespace ServerMaskData
       /// </summary>
       public void SaveProfile(string stringpath)
       {
-         RegistryKey profile = Registry.LocalMachine.OpenSubKey(stringpath + name, true);
+         RegistryKey profile = Registry.LocalMachine.OpenSubKey(stringpath, true);
          string[] subkeys = profile.GetSubKeyNames();
          int n = 0;
          for (; n < subkeys.Length; n++)
@@ -559,6 +559,7 @@ namespace ServerMaskData
             key.SetValue("xSecPolicies", xparams, RegistryValueKind.MultiString);
          }
          key.SetValue("xStrictTransSec", xStrictTransSec ? "1" : "0");
+         key.SetValue("xStrictTransVal", xStrictTransVal);
 
          key.Close();
          profile.Close();
@@ -644,6 +645,7 @@ namespace ServerMaskData
          servermanager sm = new servermanager();
          
          name = (string)info.GetValue("name", typeof(string));
+         enabled = (bool)info.GetValue("GlblState", typeof(bool));
          
          // Each site arrives as the five strings made by Site.BuildString, in the order id, name,
          // enabled, internal IP mask, mask enabled.
@@ -719,6 +721,7 @@ namespace ServerMaskData
       public void GetObjectData(SerializationInfo info, StreamingContext ctxt)
       {
          info.AddValue("name", name);
+         info.AddValue("GlblState", enabled);
 
          // Sites are sent as string arrays and not as Site objects, so only the five values from
          // BuildString travel.

@@ -34,7 +34,7 @@ namespace ServerMaskData
   			    {
   			    	  Profile item = new Profile(subkey,m_srvman.webInfo);
                       iController.Add(item); 
-                      if (item.name == "Emulate")
+                      if (String.Compare(item.name, "Emulate", true) == 0)
                       {
                           defprofile = item;
                       }
