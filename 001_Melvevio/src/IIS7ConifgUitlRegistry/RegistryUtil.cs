@@ -29,9 +29,9 @@ namespace Melvevio.IIS7ConifgUitlRegistry
                 return false;
             }
 
-            // Returns true when the value is absent and false when it is present; a missing root
-            // key also gives false.
-            return (p80key.GetValue(keyName) == null);
+            // Returns true when the value is present; an absent value or a missing root key gives
+            // false.
+            return (p80key.GetValue(keyName) != null);
 
         }
 

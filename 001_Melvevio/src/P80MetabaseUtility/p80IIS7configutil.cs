@@ -20,7 +20,10 @@ namespace Melvevio.P80MetabaseUtility
 
         public p80IIS7configutil()
         {
-             
+            String eventSourceKey = "P80InstallUtil";
+            eLog = new EventLog();
+
+            eLog.Source = eventSourceKey;
         }
         /// <summary>
         /// This only checks that the registry component exists. It does not look at what value the
@@ -363,8 +366,6 @@ namespace Melvevio.P80MetabaseUtility
             
             catch (Exception e)
             {
-                // eLog must be set before any failing call. Otherwise writing the warning throws
-                // from inside the catch block.
                 eLog.WriteEntry(e.Message, EventLogEntryType.Warning);
                 return false;
             }
@@ -725,8 +726,8 @@ namespace Melvevio.P80MetabaseUtility
         /// <param name="ArySstate"></param>
         public void SetNativeCompression(String[] ArySstate)
         {
-            // At least two entries are required, but the loop below reads only the first. Both
-            // static and dynamic compression get the same value from it.
+            // At least two entries are required: the first for static compression, the second for
+            // dynamic.
             if (ArySstate.Length < 2)
                 return;
             try
@@ -745,7 +746,7 @@ namespace Melvevio.P80MetabaseUtility
                     }
                     if (string.Equals(httpSection.Attributes[i].Name, "doDynamicCompression", StringComparison.OrdinalIgnoreCase))
                     {
-                        httpSection.Attributes[i].Value = (ArySstate[0] == "true") ? true : false;
+                        httpSection.Attributes[i].Value = (ArySstate[1] == "true") ? true : false;
                     }
                 }
 
