@@ -248,7 +248,7 @@ namespace Melvevio.ProductActivation
         private void CheckClipboard()
         {
             IDataObject clpData = Clipboard.GetDataObject();
-            if (clpData.GetDataPresent(DataFormats.Text))
+            if (clpData != null && clpData.GetDataPresent(DataFormats.Text))
             {
                 String dataStr = (String)clpData.GetData(DataFormats.Text);
                 if (dataStr.Length == 20)
