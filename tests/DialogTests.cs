@@ -8,14 +8,30 @@ namespace Tests
 {
     public class DialogTests
     {
+        private static MemberInfo Member(object owner, string name)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                MemberInfo[] found = t.GetMember(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (found.Length != 0)
+                    return found[0];
+            }
+            return null;
+        }
+
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            return (T)((FieldInfo)Member(owner, name)).GetValue(owner);
+        }
+
+        public static object Call(object owner, string method, params object[] args)
+        {
+            return ((MethodInfo)Member(owner, method)).Invoke(owner, args);
         }
 
         public static void Click(object owner, string handler)
         {
-            owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { owner, EventArgs.Empty });
+            Call(owner, handler, owner, EventArgs.Empty);
         }
 
         private static ActivationClass Caller()

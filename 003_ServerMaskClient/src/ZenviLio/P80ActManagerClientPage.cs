@@ -7,7 +7,7 @@ using Microsoft.Web.Management.Client.Win32;
 
 namespace ZenviLio
 {
-    public class P80ActManagerClientPage : ModuleDialogPage
+    public partial class P80ActManagerClientPage : ModuleDialogPage
     {
         /// <summary>
         /// These are activation result codes. 0 means success, and each failing step has its own

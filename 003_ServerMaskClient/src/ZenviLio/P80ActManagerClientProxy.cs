@@ -1,4 +1,5 @@
 using Microsoft.Web.Management.Client;
+using Microsoft.Web.Management.Server;
 
 namespace ZenviLio
 {
@@ -7,5 +8,14 @@ namespace ZenviLio
     /// </summary>
     public class P80ActManagerClientProxy : ModuleServiceProxy
     {
+        public PropertyBag GetConfigSettings(PropertyBag pbdata)
+        {
+            return (PropertyBag)Invoke("GetConfigSettings", pbdata);
+        }
+
+        public void SaveConfigSettings(PropertyBag pbdata)
+        {
+            Invoke("SaveConfigSettings", pbdata);
+        }
     }
 }

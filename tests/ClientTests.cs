@@ -1,0 +1,91 @@
+extern alias client;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using IISManager;
+using Microsoft.Web.Management.Client.Win32;
+using Microsoft.Win32;
+using Xunit;
+using ActivationPage = client::ZenviLio.P80ActManagerClientPage;
+
+namespace Tests
+{
+    public class ClientTests
+    {
+        public static ModuleDialogPage ShowServerMaskPage(Host host)
+        {
+            ModuleDialogPage page = host.OpenPage(host.Pages[0].Value);
+            Form form = new Form();
+            form.Controls.Add(page);
+            form.Show();
+            return page;
+        }
+
+        [Fact]
+        public void ModuleRegistersServerMaskPageThreeTimes()
+        {
+            using (new Machine())
+            {
+                Host host = new Host();
+                host.LoadModules();
+
+                Assert.Equal(new string[] { null, "Security", "Iis" }, host.Pages.Select(p => p.Key));
+                Assert.Equal("ServerMaskClient.ServerMaskClient", host.Pages[0].Value.AssociatedModule.GetType().FullName);
+                foreach (var page in host.Pages)
+                {
+                    Assert.Equal("ServerMask", page.Value.Title);
+                    Assert.Equal("ServerMaskClient.ServerMaskClientPage", page.Value.PageType.FullName);
+                    Assert.Equal(new Size(16, 16), page.Value.SmallImage.Size);
+                    Assert.Equal(new Size(32, 32), page.Value.LargeImage.Size);
+                }
+            }
+        }
+
+        [Fact]
+        public void ServerMaskPageSwitchesProfileOffAndApplies()
+        {
+            using (new Machine())
+            {
+                Host host = new Host();
+                host.LoadModules();
+                ListViewItem item = ShowServerMaskPage(host).Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Single();
+                Assert.Equal("emulate", item.Text);
+                Assert.Equal("Default Web Site, Intranet", item.SubItems[1].Text);
+                Assert.True(item.Checked);
+
+                item.Checked = false;
+                Assert.True(((ModuleDialogPage)item.ListView.Parent).Apply());
+
+                Assert.Equal("0", Registry.LocalMachine.OpenSubKey("SOFTWARE\\Melvevio\\ServerMask\\Value\\Profiles\\Emulate").GetValue("GlblState"));
+                Assert.False(ShowServerMaskPage(host).Controls.OfType<ListView>().Single().Items[0].Checked);
+            }
+        }
+
+        [Fact]
+        public void ActivationPartFollowsEmailAndState()
+        {
+            using (new Machine())
+            {
+                Host host = new Host();
+                host.LoadModules();
+                ModuleDialogPage page = ShowServerMaskPage(host);
+                TextBox license = DialogTests.Field<TextBox>(page, "License_box");
+                TextBox email = DialogTests.Field<TextBox>(page, "email_box");
+                Assert.False(license.Enabled);
+                email.Text = "buyer@example.com";
+                Assert.True(license.Enabled);
+                email.Text = "buyer@example";
+                Assert.False(license.Enabled);
+
+                ((ActivationPage)page).SetActivateState(false);
+                Assert.Equal("Activated", DialogTests.Field<Label>(page, "ACT_STATUS").Text);
+                Assert.False(DialogTests.Field<GroupBox>(page, "groupBox1").Visible);
+                Assert.False(DialogTests.Field<Label>(page, "errordata").Visible);
+
+                DialogTests.Call(page, "SetUnActivatedState");
+                Assert.Equal("Not Activated", DialogTests.Field<Label>(page, "ACT_STATUS").Text);
+                Assert.True(DialogTests.Field<GroupBox>(page, "groupBox1").Visible);
+            }
+        }
+    }
+}
