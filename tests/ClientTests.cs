@@ -1,4 +1,6 @@
 extern alias client;
+using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -19,6 +21,81 @@ namespace Tests
             form.Controls.Add(page);
             form.Show();
             return page;
+        }
+
+        /// <summary>
+        /// Starts an activation and lets the UI thread run until the page has the licence service's answer.
+        /// </summary>
+        private static void Activate(ActivationPage page, Action start, out int code, out string text)
+        {
+            int rcode = -1;
+            string rtext = null;
+            page.setcallback(delegate(int c, string t) { rcode = c; rtext = t; });
+            start();
+            Stopwatch watch = Stopwatch.StartNew();
+            while ((rtext == null || DialogTests.Field<Label>(page, "ACT_STATUS").Text == "") && watch.ElapsedMilliseconds < 10000)
+                Application.DoEvents();
+            code = rcode;
+            text = rtext;
+            Assert.Equal("Not Activated", DialogTests.Field<Label>(page, "ACT_STATUS").Text);
+            Assert.True(DialogTests.Field<Button>(page, "activate").Enabled);
+            Assert.Equal(text, DialogTests.Field<Label>(page, "errordata").Text);
+            Assert.NotEmpty(text);
+            Assert.False(page.m_bact);
+        }
+
+        [Fact]
+        public void ActivateOnPageIsRefused()
+        {
+            using (new Machine())
+            {
+                Host host = new Host();
+                host.LoadModules();
+                ActivationPage page = (ActivationPage)ShowServerMaskPage(host);
+                int code;
+                string text;
+                Activate(page, () => DialogTests.Click(page, "activate_click"), out code, out text);
+                Assert.Equal(ActivationPage.GDefines.DEF_ACT_GENERALREQ_FAIL, code);
+            }
+        }
+
+        [Fact]
+        public void ActivateStartKeepsEmailAndLicence()
+        {
+            using (new Machine())
+            {
+                Host host = new Host();
+                host.LoadModules();
+                ActivationPage page = (ActivationPage)ShowServerMaskPage(host);
+                int code;
+                string text;
+                Activate(page, () => page.activate_start("buyer@example.com", "ABCDEFGHIJKLMNOPQRST"), out code, out text);
+                Assert.Equal("buyer@example.com", page.getemail);
+                Assert.Equal("ABCDEFGHIJKLMNOPQRST", page.getlicense);
+                Assert.Equal(ActivationPage.GDefines.DEF_ACT_GENERALREQ_FAIL, code);
+            }
+        }
+
+        [Fact]
+        public void LicenceOnClipboardFillsLicenceBox()
+        {
+            using (new Machine())
+            {
+                Host host = new Host();
+                host.LoadModules();
+                ModuleDialogPage page = ShowServerMaskPage(host);
+                TextBox license = DialogTests.Field<TextBox>(page, "License_box");
+                TextBox email = DialogTests.Field<TextBox>(page, "email_box");
+
+                Clipboard.SetText("not a licence key");
+                email.Text = "buyer@example.com";
+                Assert.Equal("", license.Text);
+
+                email.Text = "";
+                Clipboard.SetText("ABCDEFGHIJKLMNOPQRST");
+                email.Text = "buyer@example.com";
+                Assert.Equal("ABCDEFGHIJKLMNOPQRST", license.Text);
+            }
         }
 
         [Fact]

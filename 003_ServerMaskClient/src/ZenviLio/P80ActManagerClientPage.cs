@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Web.Management.Client;
 using Microsoft.Web.Management.Client.Win32;
+using LicenceService;
+using ServerMaskData;
 
 namespace ZenviLio
 {
@@ -153,8 +155,24 @@ namespace ZenviLio
             m_actcall.Start();
         }
 
+        /// <summary>
+        /// Asks the licence service for the product's status and shows it on the UI thread.
+        /// </summary>
         private void Initiate_getstatus()
         {
+            m_bact = LicenceServer.GetStatus(Global.prodName, out m_daysleft);
+            this.Invoke((MethodInvoker)delegate
+            {
+                if (m_bact == false)
+                {
+                    ACT_TRIAL_DAYS.Text = m_daysleft.ToString();
+                    SetUnActivatedState();
+                }
+                else
+                {
+                    SetActivateState(false);
+                }
+            });
         }
 
         private void SetUnActivatedState()
@@ -197,8 +215,21 @@ namespace ZenviLio
             return;
         }
 
+        /// <summary>
+        /// Sends the e-mail and licence to the licence service; its answer goes to the callback and
+        /// errordata on the UI thread, and the Activate button is enabled again.
+        /// </summary>
         private void Initate_activate()
         {
+            string sAnswer;
+            int rcode = LicenceServer.Activate(Global.prodName, m_email, m_license, out sAnswer) ? GDefines.DEF_ACT_SUCCESS : GDefines.DEF_ACT_GENERALREQ_FAIL;
+            this.Invoke((MethodInvoker)delegate
+            {
+                if (m_callback != null)
+                    m_callback(rcode, sAnswer);
+                errordata.Text = sAnswer;
+                activate.Enabled = true;
+            });
         }
 
         private void LicChanged(object sender, EventArgs e)
@@ -226,8 +257,29 @@ namespace ZenviLio
             }
         }
 
+        /// <summary>
+        /// A 20-character key on the clipboard that IsValidKey accepts goes into the licence box;
+        /// one it refuses clears the box, and other clipboard data is ignored.
+        /// </summary>
         public void CheckClipboard(TextBox tb)
         {
+            IDataObject clpData = Clipboard.GetDataObject();
+            if (clpData != null && clpData.GetDataPresent(DataFormats.Text))
+            {
+                String dataStr = (String)clpData.GetData(DataFormats.Text);
+                if (dataStr.Length == 20)
+                {
+                    if (IsValidKey(dataStr) == true)
+                    {
+                        m_email = email_box.Text;
+                        License_box.Text = dataStr;
+                    }
+                    else
+                    {
+                        License_box.Clear();
+                    }
+                }
+            }
         }
     }
 }
