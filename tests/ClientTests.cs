@@ -14,8 +14,13 @@ namespace Tests
 {
     public class ClientTests
     {
-        public static ModuleDialogPage ShowServerMaskPage(Host host)
+        /// <summary>
+        /// Starts the modules as IIS Manager does and shows the first page registered.
+        /// </summary>
+        public static ModuleDialogPage ShowServerMaskPage()
         {
+            Host host = new Host();
+            host.LoadModules();
             ModuleDialogPage page = host.OpenPage(host.Pages[0].Value);
             Form form = new Form();
             form.Controls.Add(page);
@@ -49,9 +54,7 @@ namespace Tests
         {
             using (new Machine())
             {
-                Host host = new Host();
-                host.LoadModules();
-                ActivationPage page = (ActivationPage)ShowServerMaskPage(host);
+                ActivationPage page = (ActivationPage)ShowServerMaskPage();
                 int code;
                 string text;
                 Activate(page, () => DialogTests.Click(page, "activate_click"), out code, out text);
@@ -64,9 +67,7 @@ namespace Tests
         {
             using (new Machine())
             {
-                Host host = new Host();
-                host.LoadModules();
-                ActivationPage page = (ActivationPage)ShowServerMaskPage(host);
+                ActivationPage page = (ActivationPage)ShowServerMaskPage();
                 int code;
                 string text;
                 Activate(page, () => page.activate_start("buyer@example.com", "ABCDEFGHIJKLMNOPQRST"), out code, out text);
@@ -81,9 +82,7 @@ namespace Tests
         {
             using (new Machine())
             {
-                Host host = new Host();
-                host.LoadModules();
-                ModuleDialogPage page = ShowServerMaskPage(host);
+                ModuleDialogPage page = ShowServerMaskPage();
                 TextBox license = DialogTests.Field<TextBox>(page, "License_box");
                 TextBox email = DialogTests.Field<TextBox>(page, "email_box");
 
@@ -123,9 +122,7 @@ namespace Tests
         {
             using (new Machine())
             {
-                Host host = new Host();
-                host.LoadModules();
-                ListViewItem item = ShowServerMaskPage(host).Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Single();
+                ListViewItem item = ShowServerMaskPage().Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Single();
                 Assert.Equal("emulate", item.Text);
                 Assert.Equal("Default Web Site, Intranet", item.SubItems[1].Text);
                 Assert.True(item.Checked);
@@ -134,7 +131,7 @@ namespace Tests
                 Assert.True(((ModuleDialogPage)item.ListView.Parent).Apply());
 
                 Assert.Equal("0", Registry.LocalMachine.OpenSubKey("SOFTWARE\\Melvevio\\ServerMask\\Value\\Profiles\\Emulate").GetValue("GlblState"));
-                Assert.False(ShowServerMaskPage(host).Controls.OfType<ListView>().Single().Items[0].Checked);
+                Assert.False(ShowServerMaskPage().Controls.OfType<ListView>().Single().Items[0].Checked);
             }
         }
 
@@ -143,9 +140,7 @@ namespace Tests
         {
             using (new Machine())
             {
-                Host host = new Host();
-                host.LoadModules();
-                ModuleDialogPage page = ShowServerMaskPage(host);
+                ModuleDialogPage page = ShowServerMaskPage();
                 TextBox license = DialogTests.Field<TextBox>(page, "License_box");
                 TextBox email = DialogTests.Field<TextBox>(page, "email_box");
                 Assert.False(license.Enabled);
