@@ -29,6 +29,8 @@ namespace Tests
                 RegistryKey key = Registry.LocalMachine.CreateSubKey(Root + "\\From\\Child\\Grandchild");
                 key.SetValue("Deep", "3");
                 Registry.LocalMachine.OpenSubKey(Root + "\\From", true).SetValue("Top", "1");
+                key.SetValue("Path", "%windir%\\x", RegistryValueKind.ExpandString);
+                key.SetValue("Size", 5000000000L, RegistryValueKind.QWord);
 
                 reg.SaveRegKey(Root + "\\From", "List", new[] { "a", "b" });
                 Assert.True(reg.idKeyExist(Root + "\\From", "Top"));
@@ -40,6 +42,8 @@ namespace Tests
                 Assert.Equal("1", to.GetValue("Top"));
                 Assert.Equal(new[] { "a", "b" }, (string[])to.GetValue("List"));
                 Assert.Equal("3", to.OpenSubKey("Child\\Grandchild").GetValue("Deep"));
+                Assert.Equal("%windir%\\x", to.OpenSubKey("Child\\Grandchild").GetValue("Path", null, RegistryValueOptions.DoNotExpandEnvironmentNames));
+                Assert.Equal(RegistryValueKind.QWord, to.OpenSubKey("Child\\Grandchild").GetValueKind("Size"));
 
                 Assert.True(reg.RemoveRegKey(Root + "\\From", "Child", "false"));
                 Assert.NotNull(Registry.LocalMachine.OpenSubKey(Root + "\\From\\Child"));
@@ -149,6 +153,8 @@ namespace Tests
                 Assert.Equal(new[] { "2", "Intranet", "/", "%SystemDrive%\\inetpub\\intranet" }, new[] { intranet.name, intranet.comment, intranet.path, intranet.phys });
                 ServerBinding binding = intranet.serverBindings.Single();
                 Assert.Equal(new[] { "127.0.0.1", "8080", "intranet" }, new[] { binding.ip, binding.port, binding.host });
+                Assert.True(util.GetWebFolderInfo(false));
+                Assert.Equal(2, util.webInfo.Count);
 
                 // Mono has no machine-level windir, so XML mode reads \System32\inetsrv\config
                 string xmlFile = "/System32/inetsrv/config/applicationHost.Config";
@@ -196,6 +202,7 @@ namespace Tests
                 Assert.True(util.UpdateRegistrySettings(Root + "\\Defaults", Root + "\\Sites"));
                 Assert.Equal("1", Registry.LocalMachine.OpenSubKey(Root + "\\Sites\\1").GetValue("Mode"));
                 Assert.Equal("1", Registry.LocalMachine.OpenSubKey(Root + "\\Sites\\2").GetValue("Mode"));
+                Assert.False(util.UpdateRegistrySettings(Root + "\\Missing", Root + "\\Sites"));
 
                 util.WriteMimeMapToRegsitry(Root, "Mime");
                 Assert.Equal(new[] { ".htm,text/html", ".css,text/css" }, (string[])Registry.LocalMachine.OpenSubKey(Root).GetValue("Mime"));
@@ -209,6 +216,14 @@ namespace Tests
                 Assert.Equal("rule", File.ReadAllText(Path.Combine(machine.Windir, "inetpub", "wwwroot", "rules.cr")));
                 Assert.Equal("rule", File.ReadAllText(Path.Combine(machine.Windir, "inetpub", "intranet", "rules.cr")));
             }
+        }
+
+        [Fact]
+        public void Iis6CopiesReportFailureWithoutAMetabase()
+        {
+            P80IIS6configutil util = new P80IIS6configutil();
+            Assert.False(util.UpdateRegistrySettings(Root + "\\Defaults", Root + "\\Sites"));
+            Assert.False(util.DistributeFilesToWebRoots("rules.cr"));
         }
 
         [Fact]

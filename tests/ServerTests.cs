@@ -1,9 +1,11 @@
 extern alias server;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Xml.Linq;
 using Microsoft.Web.Management.Server;
 using Microsoft.Win32;
 using server::ServerMaskData;
@@ -54,6 +56,48 @@ namespace Tests
                 Assert.Equal("Intranet", emulate.Sites[0].Name);
                 Assert.Equal(new[] { "Default Web Site" }, custom.Sites.Select(s => s.Name));
                 Assert.True(emulate.Enabled);
+            }
+        }
+
+        [Fact]
+        public void ReadConfigListsEverySiteOnceWhateverItsFirstBinding()
+        {
+            using (Machine machine = new Machine())
+            {
+                string file = machine.ConfigFile("applicationHost.config");
+                XDocument config = XDocument.Load(file);
+                config.Descendants("sites").Single().AddFirst(
+                    new XElement("site", new XAttribute("name", "Ipv6"), new XAttribute("id", "3"),
+                        new XElement("bindings", new XElement("binding", new XAttribute("protocol", "http"), new XAttribute("bindingInformation", "[::1]:80:")))),
+                    new XElement("site", new XAttribute("name", "Tcp"), new XAttribute("id", "4"),
+                        new XElement("bindings", new XElement("binding", new XAttribute("protocol", "net.tcp"), new XAttribute("bindingInformation", "808:*")))));
+                config.Save(file);
+
+                readConfig read = new readConfig();
+                read.readconfiguration();
+                ArrayList profiles = read.readconfiguration();
+
+                Assert.Equal(4, read.m_srvman.webInfo.Count);
+                Profile emulate = (Profile)new BinaryFormatter().Deserialize(new MemoryStream((byte[])profiles[0]));
+                Assert.Equal(new[] { "1", "2", "3", "4" }, emulate.Sites.Select(s => s.ID).OrderBy(id => id));
+            }
+        }
+
+        [Fact]
+        public void RegistryCopyKeepsValueKindsAndReportsAMissingSource()
+        {
+            using (new Machine(false))
+            {
+                server::Melvevio.IIS7ConifgUitlRegistry.RegistryUtil reg = new server::Melvevio.IIS7ConifgUitlRegistry.RegistryUtil();
+                RegistryKey from = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Melvevio\\From\\Child");
+                from.SetValue("Path", "%windir%\\x", RegistryValueKind.ExpandString);
+                from.SetValue("Size", 5000000000L, RegistryValueKind.QWord);
+
+                Assert.True(reg.CpyRegfolderFrmTo("SOFTWARE\\Melvevio\\From", "SOFTWARE\\Melvevio\\To"));
+                RegistryKey to = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Melvevio\\To\\Child");
+                Assert.Equal("%windir%\\x", to.GetValue("Path", null, RegistryValueOptions.DoNotExpandEnvironmentNames));
+                Assert.Equal(RegistryValueKind.QWord, to.GetValueKind("Size"));
+                Assert.False(reg.CpyRegfolderFrmTo("SOFTWARE\\Melvevio\\Missing", "SOFTWARE\\Melvevio\\To"));
             }
         }
 

@@ -309,8 +309,8 @@ namespace Microsoft.Web.Administration
     }
 
     /// <summary>
-    /// Attributes by index, in file order, and by name, ignoring case; a name not in the file gives
-    /// an attribute whose Value is null until it is set.
+    /// Attributes by index, in file order, and by name, with case as in the file (as IIS has it); a
+    /// name not in the file gives an attribute whose Value is null until it is set.
     /// </summary>
     public sealed class ConfigurationAttributeCollection
     {
@@ -337,7 +337,7 @@ namespace Microsoft.Web.Administration
             {
                 foreach (XmlAttribute attribute in m_node.Attributes)
                 {
-                    if (String.Equals(attribute.Name, name, StringComparison.OrdinalIgnoreCase))
+                    if (String.Equals(attribute.Name, name, StringComparison.Ordinal))
                         return new ConfigurationAttribute(m_node, attribute.Name);
                 }
                 return new ConfigurationAttribute(m_node, name);

@@ -21,7 +21,7 @@ namespace Melvevio.IIS7ConifgUitlRegistry
         public bool idKeyExist(String sRootValue, String keyName)
         {
 
-            // Opened read-only under HKEY_LOCAL_MACHINE; the handle is not closed here.
+            // Opened read-only under HKEY_LOCAL_MACHINE, and closed once the value is looked up.
             RegistryKey p80key = Registry.LocalMachine.OpenSubKey(sRootValue, false);
 
             if (p80key == null)
@@ -31,7 +31,10 @@ namespace Melvevio.IIS7ConifgUitlRegistry
 
             // Returns true when the value is present; an absent value or a missing root key gives
             // false.
-            return (p80key.GetValue(keyName) != null);
+            using (p80key)
+            {
+                return (p80key.GetValue(keyName) != null);
+            }
 
         }
 
@@ -49,6 +52,7 @@ namespace Melvevio.IIS7ConifgUitlRegistry
             }
             // Stored as REG_MULTI_SZ, replacing any existing value of that name.
             p80key.SetValue(newKey, Value, RegistryValueKind.MultiString);
+            p80key.Close();
 
         }
 
@@ -73,6 +77,7 @@ namespace Melvevio.IIS7ConifgUitlRegistry
 
                     if (p80Delkey == null)
                     {
+                        p80key.Close();
                         return false;
                     }
                     // The probe handle is closed before the tree is deleted.
@@ -86,6 +91,7 @@ namespace Melvevio.IIS7ConifgUitlRegistry
                     // A missing subkey gives null here, and the exception is caught below and
                     // reported as false.
                     String[] sSubKeys = p80Delkey.GetSubKeyNames();
+                    p80Delkey.Close();
 
                     if (sSubKeys.Length == 0)
                     {
@@ -94,6 +100,7 @@ namespace Melvevio.IIS7ConifgUitlRegistry
                         p80key.DeleteSubKey(sDelSubkey);
                     }
                 }
+                p80key.Close();
 
 
             }
@@ -111,13 +118,15 @@ namespace Melvevio.IIS7ConifgUitlRegistry
             try
             {
                 // A missing source key gives null here; the copy then fails inside RecurseCreate,
-                // which logs it and returns false, yet this method still returns true.
-                RegistryKey p80keyFrm = Registry.LocalMachine.OpenSubKey(sFromValue, true);
+                // which logs it and returns false, and so does this method.
                 // CreateSubKey opens the target if it already exists, so copied values overwrite
                 // existing ones and extra values stay.
-                RegistryKey p80keyTo = Registry.LocalMachine.CreateSubKey(sToValue);
-
-                RecurseCreate(p80keyFrm, p80keyTo);
+                using (RegistryKey p80keyFrm = Registry.LocalMachine.OpenSubKey(sFromValue, true))
+                using (RegistryKey p80keyTo = Registry.LocalMachine.CreateSubKey(sToValue))
+                {
+                    if (!RecurseCreate(p80keyFrm, p80keyTo))
+                        return false;
+                }
             }
             catch (Exception e)
             {
@@ -131,6 +140,7 @@ namespace Melvevio.IIS7ConifgUitlRegistry
 
         public bool RecurseCreate(RegistryKey Frmkey, RegistryKey Tokey)
         {
+            bool bCopied = true;
             try
             {
 
@@ -138,20 +148,23 @@ namespace Melvevio.IIS7ConifgUitlRegistry
                 String[] valueKeys = Frmkey.GetValueNames();
                 foreach (String sKeys in valueKeys)
                 {
-                    // GetValue with no options expands REG_EXPAND_SZ data, so the copy may not
-                    // keep the original value kind.
-                    Tokey.SetValue(sKeys, Frmkey.GetValue(sKeys));
+                    // Read unexpanded and written with the same kind, so REG_EXPAND_SZ and
+                    // REG_QWORD data are copied as they are.
+                    Tokey.SetValue(sKeys, Frmkey.GetValue(sKeys, null, RegistryValueOptions.DoNotExpandEnvironmentNames), Frmkey.GetValueKind(sKeys));
                 }
                 String[] subKeys = Frmkey.GetSubKeyNames();
 
                 // Recurse if sub-keys exist
                 foreach (String sSubKeys in subKeys)
                 {
-                    RegistryKey tempTokey = Tokey.CreateSubKey(sSubKeys);
-                    RegistryKey tempFrmkey = Frmkey.OpenSubKey(sSubKeys);
-                    // A failure in a child is logged there and returns false, but the result is
-                    // ignored, so the remaining siblings are still copied.
-                    RecurseCreate(tempFrmkey, tempTokey);
+                    using (RegistryKey tempTokey = Tokey.CreateSubKey(sSubKeys))
+                    using (RegistryKey tempFrmkey = Frmkey.OpenSubKey(sSubKeys))
+                    {
+                        // A failure in a child is logged there and returns false, which this
+                        // level passes on; the remaining siblings are still copied.
+                        if (!RecurseCreate(tempFrmkey, tempTokey))
+                            bCopied = false;
+                    }
                 }
             }
             catch (Exception e)
@@ -160,7 +173,7 @@ namespace Melvevio.IIS7ConifgUitlRegistry
                 return false;
             }
 
-            return true;
+            return bCopied;
         }
     }
 }

@@ -54,6 +54,7 @@ namespace Melvevio.P80MetabaseUtility
         public Boolean UpdateRegistrySettings(String sFrom, String sTo)
         {
             RegistryUtil regUtl = new RegistryUtil();
+            Boolean bCopied = true;
 
             try
             {
@@ -66,17 +67,17 @@ namespace Melvevio.P80MetabaseUtility
                     // "Software\\X" and site "1" give "Software\\X\\1".
                     String sToFile = sTo + "\\" + node.name;
 
-                    // The bool result is not checked, so a failed copy for one site does not stop
-                    // the rest.
-                    regUtl.CpyRegfolderFrmTo(sFrom, sToFile);
+                    // A failed copy for one site does not stop the rest, but the result is false.
+                    if (!regUtl.CpyRegfolderFrmTo(sFrom, sToFile))
+                        bCopied = false;
                 }
             }
             catch (Exception e)
             {
                 String sMessage = e.Message;
+                return false;
             }
-            // Always returns true; exceptions are caught and discarded.
-            return true;
+            return bCopied;
         }
 
         public Boolean DistributeFilesToWebRoots(String sCpyFrom)
@@ -97,7 +98,9 @@ namespace Melvevio.P80MetabaseUtility
             }
             catch (Exception e)
             {
+                // A failed copy aborts the rest and returns false.
                 String sMessage = e.Message;
+                return false;
             }
             return true;
         }

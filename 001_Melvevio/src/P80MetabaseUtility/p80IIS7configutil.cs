@@ -158,7 +158,7 @@ namespace Melvevio.P80MetabaseUtility
         public Boolean UpdateRegistrySettings(string sFrom, string sTo)
         {
             RegistryUtil ru = new RegistryUtil();
-           
+            Boolean bCopied = true;
 
 
             try
@@ -173,7 +173,8 @@ namespace Melvevio.P80MetabaseUtility
                     // Each site gets its own registry subfolder under sTo, named by site id. For
                     // example, sTo "Key" and site id 1 gives "Key\1".
                     String spath = sTo + "\\" + ((object)configPathElement.GetAttributeValue("id")).ToString();
-                    ru.CpyRegfolderFrmTo(sFrom, spath);
+                    if (!ru.CpyRegfolderFrmTo(sFrom, spath))
+                        bCopied = false;
                 }
             }
             catch (Exception)
@@ -181,7 +182,7 @@ namespace Melvevio.P80MetabaseUtility
                 return false;
             }
 
-            return true;
+            return bCopied;
         }
 
 
@@ -275,6 +276,7 @@ namespace Melvevio.P80MetabaseUtility
                 String sfConfig = windir + "\\System32\\inetsrv\\config\\applicationHost.Config";
                 xutil.OpenConfiguration(sfConfig);
             }
+            webInfo.Clear();
             try
             {
                 ServerManager manager = new ServerManager();
@@ -299,7 +301,7 @@ namespace Melvevio.P80MetabaseUtility
                             {
                                 if (string.Compare(bind.ElementTagName, "binding", true) == 0)
                                 {
-                                    String s1 = ((object)bind.Attributes["bindinginformation"].Value).ToString();
+                                    String s1 = ((object)bind.Attributes["bindingInformation"].Value).ToString();
                                     // A binding string splits as IP:port:host, so "*:80:" gives
                                     // "*", "80" and "". Strings that do not split into exactly
                                     // three parts, such as IPv6 addresses, are skipped.
@@ -357,8 +359,6 @@ namespace Melvevio.P80MetabaseUtility
                     }
 
 
-                    // Results are appended to webInfo and the list is never cleared, so calling
-                    // this twice lists every site twice.
                     webInfo.Add(sinfo);
                 }
 

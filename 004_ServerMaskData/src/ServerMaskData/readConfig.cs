@@ -10,11 +10,11 @@ namespace ServerMaskData
 
     public class readConfig
     {
-        public static servermanager m_srvman = new servermanager();
-        public EventLog eLog = m_srvman.eLog;
+        public servermanager m_srvman = new servermanager();
+        public EventLog eLog;
         private StreamWriter wfile;
 	    
-        public readConfig(){} 
+        public readConfig(){ eLog = m_srvman.eLog; } 
         public ArrayList readconfiguration()
         {
             List<Profile> iController = new List<Profile>();

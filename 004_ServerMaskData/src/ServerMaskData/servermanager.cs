@@ -19,10 +19,12 @@ namespace ServerMaskData
         public bool GetWebFolderInfo()
         {
             string[] arrbind;
+            Microsoft.Web.Administration.ServerManager iis_host = null;
+            webInfo.Clear();
 
             try 
             { 
-                var iis_host = new Microsoft.Web.Administration.ServerManager();
+                iis_host = new Microsoft.Web.Administration.ServerManager();
                 Microsoft.Web.Administration.Configuration my_config = iis_host.GetApplicationHostConfiguration();
                 Microsoft.Web.Administration.ConfigurationSection iis_config = my_config.GetSection("system.applicationHost/sites");
                 Microsoft.Web.Administration.ConfigurationElementCollection configurationSites = iis_config.GetCollection();
@@ -39,10 +41,14 @@ namespace ServerMaskData
                               {
                                      if ((element.Schema.Name != null) && (element.Schema.Name == "binding"))
                                      {
-                                            if (element.Attributes["bindingInformation"].Value != null)
+                                            // Only http and https bindings have the form IP:port:host.
+                                            if (element.Attributes["bindingInformation"].Value != null && Convert.ToString(element.Attributes["protocol"].Value).StartsWith("http"))
                                             {
                                                    string binding = element.Attributes["bindingInformation"].Value.ToString();
                                                    arrbind = binding.Split(':');
+                                                   // An IPv6 address holds colons of its own: the port and host are the last two parts.
+                                                   if (arrbind.Length > 3)
+                                                          arrbind = new string[] { String.Join(":", arrbind, 0, arrbind.Length - 2), arrbind[arrbind.Length - 2], arrbind[arrbind.Length - 1] };
                                                    if (arrbind.Length > 0)
                                                    {
                                                           item.binfo.ipaddress = (arrbind[0] == "*" ? "" : arrbind[0]);
@@ -101,6 +107,11 @@ namespace ServerMaskData
             {
               eLog.WriteEntry(ex5.Message + " GetWebFolderInfo (2)", EventLogEntryType.Warning);
               return (false);
+            }
+            finally
+            {
+                if (iis_host != null)
+                    iis_host.Dispose();
             }
             return (true);
         }

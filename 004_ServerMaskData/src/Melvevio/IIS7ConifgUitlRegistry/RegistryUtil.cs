@@ -50,6 +50,7 @@ namespace Melvevio.IIS7ConifgUitlRegistry
                     RegistryKey sKey = key.OpenSubKey(sDelSubkey);
 
                     string[] str = sKey.GetSubKeyNames();
+                    sKey.Close();
 
                     if(str.Length == 0)
                     {
@@ -58,6 +59,7 @@ namespace Melvevio.IIS7ConifgUitlRegistry
                         key.DeleteSubKey(sDelSubkey);
                     }
                 }
+                key.Close();
             }
             catch (Exception ex)
             {
@@ -76,14 +78,16 @@ namespace Melvevio.IIS7ConifgUitlRegistry
         {
             try
             {
-                RegistryKey fskey = Registry.LocalMachine.OpenSubKey(sFromValue, true);
                 // CreateSubKey opens the key when it already exists, so repeated copies merge into
                 // the same branch.
-                RegistryKey tskey = Registry.LocalMachine.CreateSubKey(sToValue);
-
-                // A missing source gives a null fskey; the failure is then caught and logged
-                // inside RecurseCreate, and this method still returns true.
-                RecurseCreate(fskey, tskey);
+                using (RegistryKey fskey = Registry.LocalMachine.OpenSubKey(sFromValue, true))
+                using (RegistryKey tskey = Registry.LocalMachine.CreateSubKey(sToValue))
+                {
+                    // A missing source gives a null fskey; the failure is then caught and logged
+                    // inside RecurseCreate, and this method returns false too.
+                    if (!RecurseCreate(fskey, tskey))
+                        return false;
+                }
             }
             catch (Exception ex)
             {
@@ -95,19 +99,20 @@ namespace Melvevio.IIS7ConifgUitlRegistry
         }
 
         /// <summary>
-        /// Depth-first copy; a failure in any branch returns false from that level only, and the
+        /// Depth-first copy; a failure in any branch returns false up to the top, and the
         /// caller's loop carries on with the next sibling.
         /// </summary>
         public bool RecurseCreate(Microsoft.Win32.RegistryKey Frmkey, Microsoft.Win32.RegistryKey Tokey )
         {
+            bool bCopied = true;
             try
             {
                 /* Get values */
                 string[] ValuesInkey = Frmkey.GetValueNames();
 
-                /* Set values */
+                /* Set values, unexpanded and of the same kind */
                 foreach (string value in ValuesInkey)
-                    Tokey.SetValue(value, Frmkey.GetValue(value));
+                    Tokey.SetValue(value, Frmkey.GetValue(value, null, RegistryValueOptions.DoNotExpandEnvironmentNames), Frmkey.GetValueKind(value));
 
                 /* Repeat for each key */
                 string[] subkeyNames = Frmkey.GetSubKeyNames();
@@ -117,9 +122,12 @@ namespace Melvevio.IIS7ConifgUitlRegistry
                 {
                     // The target child is created before its values are copied, so an empty source
                     // key still yields an empty target key.
-                    RegistryKey regSubKey = Tokey.CreateSubKey(subkey);
-                    RegistryKey regOldSubKey = Frmkey.OpenSubKey(subkey);
-                    RecurseCreate(regOldSubKey, regSubKey);
+                    using (RegistryKey regSubKey = Tokey.CreateSubKey(subkey))
+                    using (RegistryKey regOldSubKey = Frmkey.OpenSubKey(subkey))
+                    {
+                        if (!RecurseCreate(regOldSubKey, regSubKey))
+                            bCopied = false;
+                    }
                 }
             }
             catch (Exception ex)
@@ -127,7 +135,7 @@ namespace Melvevio.IIS7ConifgUitlRegistry
                 eLog.WriteEntry(ex.Message, EventLogEntryType.Warning);
                 return false;
             }
-            return true;
+            return bCopied;
         }
     }
 }
