@@ -27,7 +27,7 @@ namespace Tests
             }
             Environment.SetEnvironmentVariable("windir", Windir);
             if (defaults)
-                RegImport.Program.Import(Path.Combine(Root, "004_ServerMaskData", "ServerMask.reg"));
+                RegImport.Program.Import(Path.Combine(Root, "ServerMaskServer", "ServerMask.reg"));
         }
 
         public string ConfigFile(string name)

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Web.Administration, IIS's configuration API, which is not served on NuGet
-// (IIS is not on these machines). It holds only the members that 001_Melvevio and 004_ServerMaskData
+// (IIS is not on these machines). It holds only the members that Melvevio and ServerMaskServer
 // call, and does the real work on IIS's XML files: %windir%\System32\inetsrv\config\applicationHost.config
 // and administration.config, with windir read from the process environment.
 namespace Microsoft.Web.Administration
