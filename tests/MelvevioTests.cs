@@ -61,9 +61,9 @@ namespace Tests
             using (Machine machine = new Machine(false))
             {
                 p80IIS7configutil util = new p80IIS7configutil();
-                Assert.True(util.AddFilterElement("ServerMask", "C:\\sm32.dll", 0));
-                Assert.True(util.AddFilterElement("Other", "C:\\other.dll", 1));
-                Assert.True(util.AddFilterElement("servermask", "C:\\changed.dll", 1));
+                Assert.True(util.AddFilterElement("ServerMask", "C:\\sm32.dll", GDefines.BIT_32));
+                Assert.True(util.AddFilterElement("Other", "C:\\other.dll", GDefines.BIT_64));
+                Assert.True(util.AddFilterElement("servermask", "C:\\changed.dll", GDefines.BIT_64));
 
                 XElement[] filters = Select(machine, "applicationHost.config", "//isapiFilters/filter");
                 Assert.Equal(new[] { "bitness32", "bitness64" }, filters.Select(f => (string)f.Attribute("preCondition")));

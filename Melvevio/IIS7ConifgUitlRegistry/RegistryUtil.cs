@@ -13,10 +13,9 @@ namespace Melvevio.IIS7ConifgUitlRegistry
 
         public RegistryUtil()
         {
-            String eventSourceKey = "P80InstallUtil";
             eLog = new EventLog();
 
-            eLog.Source = eventSourceKey;
+            eLog.Source = "P80InstallUtil";
         }
         public bool idKeyExist(String sRootValue, String keyName)
         {

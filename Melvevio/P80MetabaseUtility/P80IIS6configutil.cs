@@ -9,7 +9,7 @@ namespace Melvevio.P80MetabaseUtility
     public class GDefines
     {
         /// <summary>
-        /// Index values for a bitness choice; not used by the methods shown.
+        /// Index values for a bitness choice, as p80IIS7configutil.AddFilterElement takes it.
         /// </summary>
         public const int BIT_32 = 0;
         public const int BIT_64 = 1;
@@ -72,9 +72,8 @@ namespace Melvevio.P80MetabaseUtility
                         bCopied = false;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String sMessage = e.Message;
                 return false;
             }
             return bCopied;
@@ -123,9 +122,8 @@ namespace Melvevio.P80MetabaseUtility
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String sMessage = e.Message;
             }
 
             return false;
@@ -154,9 +152,8 @@ namespace Melvevio.P80MetabaseUtility
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String sMessage = e.Message;
             }
             return false;
         }
@@ -170,22 +167,19 @@ namespace Melvevio.P80MetabaseUtility
                 {
                     for (int idNum = 0; idNum < GDefines.compIDs.Length; idNum++)
                     {
-                        Object val;
                         String sKeyName = GDefines.compKey + "/" + GDefines.compKeys[keyNum];
 
                         // Both static and dynamic flags are set to the same state; a missing
                         // Parameters node means nothing is changed, silently.
                         if (metaUtl.DirectoryExists(sKeyName) == true)
                         {
-                            val = (Object)Cstate;
-                            metaUtl.SetPropertyValue(sKeyName, GDefines.compIDs[idNum], val);
+                            metaUtl.SetPropertyValue(sKeyName, GDefines.compIDs[idNum], Cstate);
                         }
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String sMessage = e.Message;
             }
         }
     }

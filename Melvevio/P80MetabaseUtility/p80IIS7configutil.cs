@@ -20,10 +20,9 @@ namespace Melvevio.P80MetabaseUtility
 
         public p80IIS7configutil()
         {
-            String eventSourceKey = "P80InstallUtil";
             eLog = new EventLog();
 
-            eLog.Source = eventSourceKey;
+            eLog.Source = "P80InstallUtil";
         }
         /// <summary>
         /// This only checks that the registry component exists. It does not look at what value the
@@ -165,14 +164,14 @@ namespace Melvevio.P80MetabaseUtility
             {
                 ServerManager manager = new ServerManager();
                 Microsoft.Web.Administration.Configuration config = manager.GetApplicationHostConfiguration();
-                ConfigurationSection pathsSection = config.GetSection("system.applicationHost/sites");
-                ConfigurationElementCollection plist = pathsSection.GetCollection();
+                ConfigurationSection sitesSection = config.GetSection("system.applicationHost/sites");
+                ConfigurationElementCollection sites = sitesSection.GetCollection();
 
-                foreach (ConfigurationElement configPathElement in plist)
+                foreach (ConfigurationElement site in sites)
                 {
                     // Each site gets its own registry subfolder under sTo, named by site id. For
                     // example, sTo "Key" and site id 1 gives "Key\1".
-                    String spath = sTo + "\\" + ((object)configPathElement.GetAttributeValue("id")).ToString();
+                    String spath = sTo + "\\" + site.GetAttributeValue("id").ToString();
                     if (!ru.CpyRegfolderFrmTo(sFrom, spath))
                         bCopied = false;
                 }
@@ -195,16 +194,15 @@ namespace Melvevio.P80MetabaseUtility
             RegistryUtil ru = new RegistryUtil();
             ServerManager manager = new ServerManager();
             Configuration config = manager.GetApplicationHostConfiguration();
-            ConfigurationSection pathsSection = config.GetSection("system.webServer/staticContent");
-            ConfigurationElementCollection plist = pathsSection.GetCollection();
+            ConfigurationSection staticContent = config.GetSection("system.webServer/staticContent");
+            ConfigurationElementCollection mimeMap = staticContent.GetCollection();
             List<String> strList = new List<String>();
 
-            foreach (ConfigurationElement configPathElement in plist)
+            foreach (ConfigurationElement mimeEntry in mimeMap)
             {
-                  strList.Add(configPathElement["fileExtension"] + "," + configPathElement["mimeType"]);
+                  strList.Add(mimeEntry["fileExtension"] + "," + mimeEntry["mimeType"]);
             }
-            string[] sarry = strList.ToArray();
-            ru.SaveRegKey(regpath, regkey, sarry);
+            ru.SaveRegKey(regpath, regkey, strList.ToArray());
         }
 
     
@@ -220,27 +218,27 @@ namespace Melvevio.P80MetabaseUtility
             {
                 ServerManager manager = new ServerManager();
                 Microsoft.Web.Administration.Configuration config = manager.GetApplicationHostConfiguration();
-                ConfigurationSection pathsSection = config.GetSection("system.applicationHost/sites");
-                ConfigurationElementCollection plist = pathsSection.GetCollection();
+                ConfigurationSection sitesSection = config.GetSection("system.applicationHost/sites");
+                ConfigurationElementCollection sites = sitesSection.GetCollection();
 
                 // Every virtual directory of every application gets its own copy, not only the
                 // site root. A failure on any copy aborts the rest and returns false.
-                foreach (ConfigurationElement s2 in plist)
+                foreach (ConfigurationElement site in sites)
                 {
-                    ConfigurationElementCollection s3 = s2.GetCollection();
-                    foreach (ConfigurationElement s4 in s3)
+                    ConfigurationElementCollection applications = site.GetCollection();
+                    foreach (ConfigurationElement application in applications)
                     {
-                        if (string.Compare(s4.ElementTagName, "application", true) == 0)
+                        if (string.Compare(application.ElementTagName, "application", true) == 0)
                         {
-                            ConfigurationElementCollection s5 = s4.GetCollection();
-                            foreach (ConfigurationElement s6 in s5)
+                            ConfigurationElementCollection vdirs = application.GetCollection();
+                            foreach (ConfigurationElement vdir in vdirs)
                             {
-                                if (string.Compare(s6.ElementTagName, "virtualDirectory", true) == 0)
+                                if (string.Compare(vdir.ElementTagName, "virtualDirectory", true) == 0)
                                 {
                                     // Physical paths may hold variables such as %SystemDrive%.
                                     // They are expanded before use so the copy reaches a real
                                     // folder.
-                                    String sFrom = Environment.ExpandEnvironmentVariables((((object)s6.Attributes["physicalPath"].Value).ToString()));
+                                    String sFrom = Environment.ExpandEnvironmentVariables(vdir.Attributes["physicalPath"].Value.ToString());
                                     String sTo = sFrom + "\\rules.cr";// hardcode rules....
                                     guti.CopyFile(sCpyFrom,sTo);
                                 }
@@ -264,7 +262,6 @@ namespace Melvevio.P80MetabaseUtility
         public Boolean GetWebFolderInfo(Boolean bUseXml)
         {
 
-            GenFileUtility guti = new GenFileUtility();
             P80IISXmlConfigutil xutil = new P80IISXmlConfigutil();
             // In XML mode applicationHost.config is read straight from the system folder of the
             // machine-level windir. Physical paths then come from that file and not from
@@ -289,23 +286,23 @@ namespace Melvevio.P80MetabaseUtility
                     WebEntry sinfo = new WebEntry();
                     // The entry's name holds the numeric site id, and its comment holds the
                     // display name. The XML lookup below keys on that id.
-                    sinfo.name = ((object)site.GetAttributeValue("id")).ToString();
-                    sinfo.comment = ((object)site.GetAttributeValue("name")).ToString();
+                    sinfo.name = site.GetAttributeValue("id").ToString();
+                    sinfo.comment = site.GetAttributeValue("name").ToString();
                     ConfigurationChildElementCollection siteChildren = site.ChildElements;
-                    foreach (ConfigurationElement sitePropertity in siteChildren)
+                    foreach (ConfigurationElement siteChild in siteChildren)
                     {
-                        if (string.Compare(sitePropertity.ElementTagName, "bindings", true) == 0)
+                        if (string.Compare(siteChild.ElementTagName, "bindings", true) == 0)
                         {
-                            ConfigurationElementCollection bindings = sitePropertity.GetCollection();
+                            ConfigurationElementCollection bindings = siteChild.GetCollection();
                             foreach (ConfigurationElement bind in bindings)
                             {
                                 if (string.Compare(bind.ElementTagName, "binding", true) == 0)
                                 {
-                                    String s1 = ((object)bind.Attributes["bindingInformation"].Value).ToString();
+                                    String binding = bind.Attributes["bindingInformation"].Value.ToString();
                                     // A binding string splits as IP:port:host, so "*:80:" gives
                                     // "*", "80" and "". Strings that do not split into exactly
                                     // three parts, such as IPv6 addresses, are skipped.
-                                    String[] parts = s1.Split(':');
+                                    String[] parts = binding.Split(':');
                                     if (parts.Length == 3)
                                     {
                                         sinfo.serverBindings.Add(new ServerBinding(parts[0], parts[1], parts[2]));
@@ -331,16 +328,16 @@ namespace Melvevio.P80MetabaseUtility
                             // The path is overwritten for each application visited. If none
                             // matches, the entry keeps the path of the last application and no
                             // physical path.
-                            sinfo.path = ((object)application.GetAttributeValue("path")).ToString();
-                            ConfigurationElementCollection vdirL = application.GetCollection();
-                            foreach (ConfigurationElement vdir in vdirL)
+                            sinfo.path = application.GetAttributeValue("path").ToString();
+                            ConfigurationElementCollection vdirs = application.GetCollection();
+                            foreach (ConfigurationElement vdir in vdirs)
                             {
                                 // An application is matched to the virtual directory whose path
                                 // equals its own path, such as "/" with "/", which gives the
                                 // physical folder for that application.
-                                if (((object)vdir.GetAttributeValue("path")).ToString() == sinfo.path)
+                                if (vdir.GetAttributeValue("path").ToString() == sinfo.path)
                                 {
-                                    sinfo.phys = ((object)vdir.GetAttributeValue("physicalPath")).ToString();
+                                    sinfo.phys = vdir.GetAttributeValue("physicalPath").ToString();
                                     done = true;
                                     break;
                                 }
@@ -393,7 +390,7 @@ namespace Melvevio.P80MetabaseUtility
                     {
                         foreach (ConfigurationElement element in elementCollection)
                         {
-                            if (string.Equals(((object)element["name"]).ToString(), modname, StringComparison.OrdinalIgnoreCase))
+                            if (string.Equals(element["name"].ToString(), modname, StringComparison.OrdinalIgnoreCase))
                             {
                                 elementCollection.Remove(element);
                                 // Leaving the loop right after Remove keeps the enumeration from
@@ -405,10 +402,10 @@ namespace Melvevio.P80MetabaseUtility
                     }
                     else
                     {
-                        ConfigurationElement customErrorsElement = elementCollection.CreateElement("add");
-                        customErrorsElement["name"] = modname;
-                        customErrorsElement["image"] = "%windir%\\System32\\inetsrv\\custerr.dll";
-                        elementCollection.Add(customErrorsElement);
+                        ConfigurationElement moduleElement = elementCollection.CreateElement("add");
+                        moduleElement["name"] = modname;
+                        moduleElement["image"] = "%windir%\\System32\\inetsrv\\custerr.dll";
+                        elementCollection.Add(moduleElement);
                     }
                     // Changes stay in memory until this commit. It runs in both branches,
                     // including when no module matched and nothing changed.
@@ -500,10 +497,10 @@ namespace Melvevio.P80MetabaseUtility
                     }
                 }
 
-                ConfigurationElement customErrorsElement = elementCollection.CreateElement("add");
-                customErrorsElement["name"] = sname;
-                customErrorsElement["type"] = sassemblyinfo;
-                elementCollection.Add(customErrorsElement);
+                ConfigurationElement providerElement = elementCollection.CreateElement("add");
+                providerElement["name"] = sname;
+                providerElement["type"] = sassemblyinfo;
+                elementCollection.Add(providerElement);
                 manager.CommitChanges();
                 return true;
             }
@@ -556,23 +553,23 @@ namespace Melvevio.P80MetabaseUtility
         {
             // The output takes the form "Name,/path;Name2,/path;". A site with no applications
             // gives "Name,;", and no sites gives an empty string.
-            string s1 = "";
+            string siteInfo = "";
             ServerManager serverManager = new ServerManager();
             SiteCollection sites = serverManager.Sites;
             foreach (Site site in sites)
             {
                 // get the web info
-                s1 += site.Name + ",";
+                siteInfo += site.Name + ",";
                 // get the application and home folders.
                 // the first one is the home folder.
                 foreach (Microsoft.Web.Administration.Application app in site.Applications)
                 {
-                    s1 += app.Path;
+                    siteInfo += app.Path;
                     break;
                 }
-                s1 += (";");
+                siteInfo += (";");
             }
-            return s1;
+            return siteInfo;
         }
 
         public Boolean AddCGIRestriction(String sFilterPath, String sDescription)
@@ -593,12 +590,12 @@ namespace Melvevio.P80MetabaseUtility
                     }
                 }
 
-                ConfigurationElement cfgp80 = httpSection.GetCollection().CreateElement("add");
-                cfgp80["path"] = sFilterPath;
-                cfgp80["description"] = sDescription;
+                ConfigurationElement restriction = httpSection.GetCollection().CreateElement("add");
+                restriction["path"] = sFilterPath;
+                restriction["description"] = sDescription;
                 // A new entry is marked allowed so the ISAPI or CGI binary at this path may run.
-                cfgp80["allowed"] = true;
-                elementCollection.Add(cfgp80);
+                restriction["allowed"] = true;
+                elementCollection.Add(restriction);
                 manager.CommitChanges();
                 return true;
             }
@@ -634,14 +631,14 @@ namespace Melvevio.P80MetabaseUtility
                         return true;
                     }
                 }
-                ConfigurationElement cfgp80 = elementCollection.CreateElement("filter");
-                cfgp80["name"] = sFiltername;
-                cfgp80["path"] = sFilterPath;
+                ConfigurationElement filter = elementCollection.CreateElement("filter");
+                filter["name"] = sFiltername;
+                filter["path"] = sFilterPath;
                 // Zero gives a 32-bit precondition. Every other value, including negative ones,
                 // gives a 64-bit precondition.
-                cfgp80["preCondition"] = (iBitness == 0) ? "bitness32" : "bitness64";
-                cfgp80["enableCache"] = "true";
-                elementCollection.Add(cfgp80);
+                filter["preCondition"] = (iBitness == GDefines.BIT_32) ? "bitness32" : "bitness64";
+                filter["enableCache"] = "true";
+                elementCollection.Add(filter);
                 manager.CommitChanges();
 
                 return true;
@@ -742,11 +739,11 @@ namespace Melvevio.P80MetabaseUtility
                     {
                         // Only the exact lowercase string "true" enables compression. "True", "1"
                         // or any other text disables it.
-                        httpSection.Attributes[i].Value = (ArySstate[0] == "true") ? true : false;
+                        httpSection.Attributes[i].Value = ArySstate[0] == "true";
                     }
                     if (string.Equals(httpSection.Attributes[i].Name, "doDynamicCompression", StringComparison.OrdinalIgnoreCase))
                     {
-                        httpSection.Attributes[i].Value = (ArySstate[1] == "true") ? true : false;
+                        httpSection.Attributes[i].Value = ArySstate[1] == "true";
                     }
                 }
 

@@ -13,7 +13,7 @@ namespace Installer
             p80IIS7configutil util = new p80IIS7configutil();
             String sFilter = "C:\\Program Files\\Melvevio\\ServerMask\\ServerMask.dll";
 
-            bool ok = util.AddFilterElement("ServerMask", sFilter, Environment.Is64BitOperatingSystem ? 1 : 0)
+            bool ok = util.AddFilterElement("ServerMask", sFilter, Environment.Is64BitOperatingSystem ? GDefines.BIT_64 : GDefines.BIT_32)
                 && util.AddCGIRestriction(sFilter, "ServerMask")
                 && util.AddIISManModule("ServerMask", "ServerMaskServer.ServerMaskServerProvider, ServerMaskServer, Version=1.1.0.7, Culture=neutral, PublicKeyToken=c2052bc567904453");
             Console.WriteLine(ok ? "ServerMask registered with IIS." : "Registering ServerMask failed.");
