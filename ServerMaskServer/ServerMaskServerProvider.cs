@@ -6,9 +6,9 @@ namespace ServerMaskServer
 	{
 		public override ModuleDefinition GetModuleDefinition(IManagementContext context) 
 		{
-			string client1 = "ServerMaskClient, Version=1.1.0.7, Culture=neutral, PublicKeyToken=c2052bc567904453";
+			string clientAssembly = "ServerMaskClient, Version=1.1.0.7, Culture=neutral, PublicKeyToken=c2052bc567904453";
 			
-			return new ModuleDefinition(Name, "ServerMaskClient.ServerMaskClient," + client1);
+			return new ModuleDefinition(Name, "ServerMaskClient.ServerMaskClient," + clientAssembly);
 		}
 
 		public override Type ServiceType 

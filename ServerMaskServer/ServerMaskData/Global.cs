@@ -186,10 +186,7 @@ namespace ServerMaskData
         public const string xSsProtection = "xSsProtection";
         public const string xStrictTransSec = "xStrictTransSec";
         public const string xStrictTransVal = "xStrictTransVal";
-        /// <summary>
-        /// The constant name drops an "r" but the stored name is "xFrameOpt".
-        /// </summary>
-        public const string xFameOpt = "xFrameOpt";
+        public const string xFrameOpt = "xFrameOpt";
         public const string xFrameType = "xFrameType";
         public const string xContSecPol = "xContSecPol";
         public const string xSecPolicies = "xSecPolicies";

@@ -78,7 +78,7 @@ namespace ServerMaskData
       //HTTP Security
       public bool xContTypeOpt;
       public bool xSsProtection;
-      public bool xFameOpt;
+      public bool xFrameOpt;
       public string xFrameType;
       public bool xContSecPol;
       public List<string> xSecPolicies = new List<string>();
@@ -248,7 +248,7 @@ namespace ServerMaskData
             //HTTP SEC
             xContTypeOpt = frmprofile.xContTypeOpt;
             xSsProtection = frmprofile.xSsProtection;
-            xFameOpt = frmprofile.xFameOpt;
+            xFrameOpt = frmprofile.xFrameOpt;
             xFrameType = frmprofile.xFrameType;
             xContSecPol = frmprofile.xContSecPol;
             foreach (string item in frmprofile.xSecPolicies)
@@ -411,7 +411,7 @@ namespace ServerMaskData
          //HTTP Security
          xContTypeOpt = key.GetValue("xContTypeOpt").ToString() == "1" ? true : false;
          xSsProtection = key.GetValue("xSsProtection").ToString() == "1" ? true : false;
-         xFameOpt = key.GetValue("xFrameOpt").ToString() == "1" ? true : false;
+         xFrameOpt = key.GetValue("xFrameOpt").ToString() == "1" ? true : false;
          xFrameType = key.GetValue("xFrameType").ToString();
          xContSecPol = key.GetValue("xContSecPol").ToString() == "1" ? true : false;
          String[] xsplits = (String[])key.GetValue("xSecPolicies");
@@ -468,12 +468,12 @@ namespace ServerMaskData
          key.SetValue("ServerName", serverName);
          key.SetValue("AddIHeader", enHeaderA ? "1" : "0");
 
-         string[] lst = new string[headersA.Count];
+         string[] headerList = new string[headersA.Count];
          for (int i = 0; i < headersA.Count; i++)
          {
-            lst[i] = headersA[i][0] + ":" + headersA[i][1];
+            headerList[i] = headersA[i][0] + ":" + headersA[i][1];
          }
-         key.SetValue("AddHeadList", lst, RegistryValueKind.MultiString);
+         key.SetValue("AddHeadList", headerList, RegistryValueKind.MultiString);
          key.SetValue("RemIHeader", enHeaderR ? "1" : "0");
          key.SetValue("RemHeadList", headersR.ToArray(), RegistryValueKind.MultiString);
 
@@ -529,16 +529,16 @@ namespace ServerMaskData
 
          key.SetValue("EnableIPMask", enIPMask ? "1" : "0");
          key.SetValue("HonorXFF", honorXFF ? "1" : "0");
-         string[] lstx = new string[ipMasks.Count];
+         string[] ipMaskList = new string[ipMasks.Count];
          for(int i = 0; i < ipMasks.Count; i++)
          {
-            lstx[i] = ipMasks[i][0] + "-" + ipMasks[i][1];
+            ipMaskList[i] = ipMasks[i][0] + "-" + ipMasks[i][1];
          }
-         key.SetValue("IPMaskList", lstx, RegistryValueKind.MultiString);
+         key.SetValue("IPMaskList", ipMaskList, RegistryValueKind.MultiString);
 
          key.SetValue("xContTypeOpt", xContTypeOpt ? "1" : "0");
          key.SetValue("xSsProtection", xSsProtection ? "1" : "0");
-         key.SetValue("xFrameOpt", xFameOpt ? "1" : "0");
+         key.SetValue("xFrameOpt", xFrameOpt ? "1" : "0");
          key.SetValue("xFrameType", xFrameType);
          key.SetValue("xContSecPol", xContSecPol ? "1" : "0");
          key.SetValue("xAcsCtlAlwOrg", xAcsCtlAlwOrg ? "1" : "0");
@@ -641,9 +641,6 @@ namespace ServerMaskData
       /// </summary>
       public Profile(SerializationInfo info, StreamingContext ctxt)
       {
-         // The servermanager instance created here is not used by the rest of this constructor.
-         servermanager sm = new servermanager();
-         
          name = (string)info.GetValue("name", typeof(string));
          enabled = (bool)info.GetValue("GlblState", typeof(bool));
          
@@ -654,7 +651,7 @@ namespace ServerMaskData
          {
             // The two flags come from bool.ToString, so only the exact text "True" counts as true
             // and anything else reads as false.
-            sites.Add(new Site((String)item[0].ToString(), (String)item[1].ToString(), item[2] == "True" ? true : false, item[3], item[4] == "True" ? true : false));
+            sites.Add(new Site(item[0], item[1], item[2] == "True" ? true : false, item[3], item[4] == "True" ? true : false));
          }
 
          enHeader = (bool)info.GetValue("EnabledState", typeof(bool));
@@ -702,7 +699,7 @@ namespace ServerMaskData
 
          xContTypeOpt = (bool)info.GetValue("xContTypeOpt", typeof(bool));
          xSsProtection = (bool)info.GetValue("xSsProtection", typeof(bool));
-         xFameOpt = (bool)info.GetValue("xFrameOpt", typeof(bool));
+         xFrameOpt = (bool)info.GetValue("xFrameOpt", typeof(bool));
          xFrameType = (string)info.GetValue("xFrameType", typeof(string));
          
          xContSecPol = (bool)info.GetValue("xContSecPol", typeof(bool));
@@ -725,12 +722,12 @@ namespace ServerMaskData
 
          // Sites are sent as string arrays and not as Site objects, so only the five values from
          // BuildString travel.
-         List<String[]> srig = new List<String[]>();
+         List<String[]> siteStrings = new List<String[]>();
          foreach(Site s in sites)
          {
-            srig.Add(s.BuildString());
+            siteStrings.Add(s.BuildString());
          }
-         info.AddValue("Sites", srig);
+         info.AddValue("Sites", siteStrings);
 
          info.AddValue("EnabledState", enHeader);
          info.AddValue("ServerType", headerType);
@@ -773,7 +770,7 @@ namespace ServerMaskData
 
          info.AddValue("xContTypeOpt", xContTypeOpt);
          info.AddValue("xSsProtection", xSsProtection);
-         info.AddValue("xFrameOpt", xFameOpt);
+         info.AddValue("xFrameOpt", xFrameOpt);
          info.AddValue("xFrameType", xFrameType);
 
          info.AddValue("xContSecPol", xContSecPol);
@@ -791,8 +788,8 @@ namespace ServerMaskData
       /// </summary>
       public sealed class DesBinder : SerializationBinder
       {
-         private static String l_assemblyname = null; 
-         private static String opp_assemblyname = null;
+         private static String localAssemblyName = null; 
+         private static String oppositeAssemblyName = null;
 
          /// <summary>
          /// Caches the executing assembly's simple name and the name of the opposite side on first
@@ -801,15 +798,13 @@ namespace ServerMaskData
          /// </summary>
          private void getExecAssem()
          {
-            if (l_assemblyname == null)
+            if (localAssemblyName == null)
             {
-               String s = Assembly.GetExecutingAssembly().FullName;
-               String ss = s;
-               String[] splist = ss.Split(',');
-               l_assemblyname = splist[0];
+               String[] splist = Assembly.GetExecutingAssembly().FullName.Split(',');
+               localAssemblyName = splist[0];
                // Any assembly not named "ServerMaskClient" is treated as the server side, so its
                // opposite is "ServerMaskClient".
-               opp_assemblyname = (l_assemblyname == "ServerMaskClient" ? "ServerMaskServer" : "ServerMaskClient");
+               oppositeAssemblyName = (localAssemblyName == "ServerMaskClient" ? "ServerMaskServer" : "ServerMaskClient");
             }
          }
         
@@ -817,12 +812,11 @@ namespace ServerMaskData
          {
             Type typeToDeserialize = null;
             getExecAssem();
-            string s = opp_assemblyname;
-            if (assemblyName.Contains(s))
+            if (assemblyName.Contains(oppositeAssemblyName))
             {
                // Swaps only the assembly part, so a type name such as "ServerMaskData.Profile"
                // must be the same in both assemblies for Type.GetType to find it.
-               assemblyName = assemblyName.Replace(opp_assemblyname, l_assemblyname);
+               assemblyName = assemblyName.Replace(oppositeAssemblyName, localAssemblyName);
                typeToDeserialize = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
             }
 

@@ -17,7 +17,7 @@ namespace ServerMaskData
         public readConfig(){ eLog = m_srvman.eLog; } 
         public ArrayList readconfiguration()
         {
-            List<Profile> iController = new List<Profile>();
+            List<Profile> profiles = new List<Profile>();
             Profile defprofile = null;
             ArrayList alist = new ArrayList();
 
@@ -33,7 +33,7 @@ namespace ServerMaskData
   			    foreach (string subkey in rk.GetSubKeyNames())
   			    {
   			    	  Profile item = new Profile(subkey,m_srvman.webInfo);
-                      iController.Add(item); 
+                      profiles.Add(item); 
                       if (String.Compare(item.name, "Emulate", true) == 0)
                       {
                           defprofile = item;
@@ -52,16 +52,16 @@ namespace ServerMaskData
                 // each time a config read is made. The new websites will be placed in the Emulate profile.
                 foreach (servermanager.WebEntry webEntry in m_srvman.webInfo)
                 {
-                    bool needNewSite = false;
-                    foreach (Profile profile in iController)
+                    bool siteListed = false;
+                    foreach (Profile profile in profiles)
                     {
                         if (profile.FindSite(webEntry.id) != null)
                         {
-                            needNewSite = true;
+                            siteListed = true;
                             break;
                         }
                     }
-                    if (!needNewSite)
+                    if (!siteListed)
                     {
                         var newsite = new Profile.Site(webEntry.id,webEntry.name,true,"127.0.0.1",false);
                         if (defprofile != null)
@@ -78,7 +78,7 @@ namespace ServerMaskData
             }
             try
             {
-                foreach( Profile profile in iController)
+                foreach( Profile profile in profiles)
                 {
                     MemoryStream memstream = new MemoryStream();
                     BinaryFormatter formatter = new BinaryFormatter();

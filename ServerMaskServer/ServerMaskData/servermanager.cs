@@ -12,9 +12,8 @@ namespace ServerMaskData
         public ArrayList webInfo = new ArrayList();
         public servermanager()
         {
-            string logSource = "ServerMask";
             eLog = new EventLog();
-            eLog.Source = logSource;
+            eLog.Source = "ServerMask";
         }
         public bool GetWebFolderInfo()
         {
@@ -25,18 +24,18 @@ namespace ServerMaskData
             try 
             { 
                 iis_host = new Microsoft.Web.Administration.ServerManager();
-                Microsoft.Web.Administration.Configuration my_config = iis_host.GetApplicationHostConfiguration();
-                Microsoft.Web.Administration.ConfigurationSection iis_config = my_config.GetSection("system.applicationHost/sites");
-                Microsoft.Web.Administration.ConfigurationElementCollection configurationSites = iis_config.GetCollection();
+                Microsoft.Web.Administration.Configuration config = iis_host.GetApplicationHostConfiguration();
+                Microsoft.Web.Administration.ConfigurationSection sitesSection = config.GetSection("system.applicationHost/sites");
+                Microsoft.Web.Administration.ConfigurationElementCollection configurationSites = sitesSection.GetCollection();
 
-                foreach (Microsoft.Web.Administration.ConfigurationElement ielement in configurationSites)
+                foreach (Microsoft.Web.Administration.ConfigurationElement site in configurationSites)
                 {
                      WebEntry item = null ;
                      try
                      {
                               item = new WebEntry();
                             
-                              Microsoft.Web.Administration.ConfigurationElementCollection configBindings = ielement.GetCollection("bindings");
+                              Microsoft.Web.Administration.ConfigurationElementCollection configBindings = site.GetCollection("bindings");
                               foreach (Microsoft.Web.Administration.ConfigurationElement element in configBindings)
                               {
                                      if ((element.Schema.Name != null) && (element.Schema.Name == "binding"))
@@ -73,26 +72,26 @@ namespace ServerMaskData
                      }
                      try
                      {
-                              Microsoft.Web.Administration.ConfigurationElementCollection collection = ielement.GetCollection();
-                              foreach (Microsoft.Web.Administration.ConfigurationElement element2 in collection)
+                              Microsoft.Web.Administration.ConfigurationElementCollection collection = site.GetCollection();
+                              foreach (Microsoft.Web.Administration.ConfigurationElement application in collection)
                               {
-                                     if (((element2.Schema != null) && (element2.Schema.Name != null)) && (element2.Schema.Name == "application"))
+                                     if (((application.Schema != null) && (application.Schema.Name != null)) && (application.Schema.Name == "application"))
                                      {
-                                            if ((element2.Attributes.Count > 0) && (element2.Attributes[0].Name != null))
+                                            if ((application.Attributes.Count > 0) && (application.Attributes[0].Name != null))
                                             {
-                                                   if (element2.Attributes[0].Name == "path")
+                                                   if (application.Attributes[0].Name == "path")
                                                    {
-                                                          if (element2.Attributes["path"].Value != null)
-                                                                 item.path = element2.Attributes["path"].Value.ToString();                                                   
+                                                          if (application.Attributes["path"].Value != null)
+                                                                 item.path = application.Attributes["path"].Value.ToString();                                                   
                                                           break;
                                                    }
                                             }
                                      }
                               }
-                              if (ielement.Attributes["name"].Value != null)
-                                item.name = ielement.Attributes["name"].Value.ToString();
-                              if (ielement.Attributes["id"].Value != null)
-                                item.id = ielement.Attributes["id"].Value.ToString();
+                              if (site.Attributes["name"].Value != null)
+                                item.name = site.Attributes["name"].Value.ToString();
+                              if (site.Attributes["id"].Value != null)
+                                item.id = site.Attributes["id"].Value.ToString();
 
                               this.webInfo.Add(item);
                      }
@@ -103,9 +102,9 @@ namespace ServerMaskData
                      }
                 }
             }
-            catch (Exception ex5)
+            catch (Exception ex)
             {
-              eLog.WriteEntry(ex5.Message + " GetWebFolderInfo (2)", EventLogEntryType.Warning);
+              eLog.WriteEntry(ex.Message + " GetWebFolderInfo (2)", EventLogEntryType.Warning);
               return (false);
             }
             finally

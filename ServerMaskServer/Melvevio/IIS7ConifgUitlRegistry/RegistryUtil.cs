@@ -16,11 +16,9 @@ namespace Melvevio.IIS7ConifgUitlRegistry
         public string m_sErrorStr;
         public RegistryUtil()
         {
-            // WriteEntry fails unless this event source is registered on the machine.
-            string sSource = "P80InstallUtil";
-
             eLog = new EventLog();
-            eLog.Source = sSource;
+            // WriteEntry fails unless this event source is registered on the machine.
+            eLog.Source = "P80InstallUtil";
         }
 
         /// <summary>
