@@ -17,21 +17,21 @@ namespace ServerMaskClient
         {
             base.Initialize(serviceProvider, moduleInfo);
 
-            IControlPanel _controlPanel = (IControlPanel)GetService(typeof(IControlPanel));
+            IControlPanel controlPanel = (IControlPanel)GetService(typeof(IControlPanel));
 
             // The icons are converted to Bitmap because ModulePageInfo takes the 16 and 32 pixel
             // images in that form.
-            Bitmap _smallImage = Resource.ServerMask_16x16.ToBitmap();
-            Bitmap _largeImage = Resource.ServerMask_32x32.ToBitmap();
+            Bitmap smallImage = Resource.ServerMask_16x16.ToBitmap();
+            Bitmap largeImage = Resource.ServerMask_32x32.ToBitmap();
 
-            ModulePageInfo _pageInfo = new ModulePageInfo(this, typeof(ServerMaskClientPage),
+            ModulePageInfo pageInfo = new ModulePageInfo(this, typeof(ServerMaskClientPage),
                                                             "ServerMask", "ServerMask Advanced access control",
-                                                            _smallImage, _largeImage);
+                                                            smallImage, largeImage);
             // The same ModulePageInfo is registered with no category and again under Security and
             // Iis, so the page shows in each console grouping.
-            _controlPanel.RegisterPage(_pageInfo);
-            _controlPanel.RegisterPage(ControlPanelCategoryInfo.Security, _pageInfo);
-            _controlPanel.RegisterPage(ControlPanelCategoryInfo.Iis, _pageInfo);
+            controlPanel.RegisterPage(pageInfo);
+            controlPanel.RegisterPage(ControlPanelCategoryInfo.Security, pageInfo);
+            controlPanel.RegisterPage(ControlPanelCategoryInfo.Iis, pageInfo);
         }
    
     }
