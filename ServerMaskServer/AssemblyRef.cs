@@ -15,8 +15,7 @@ namespace ServerMaskServer
 				{
 					AssemblyName name = typeof(AssemblyRef).Assembly.GetName();
 					
-					string fullName = name.FullName;
-					client = fullName.Replace(name.Name,"ServerMaskClient");
+					client = name.FullName.Replace(name.Name,"ServerMaskClient");
 				}
 				return client;
 			}
