@@ -278,8 +278,8 @@ namespace Melvevio.P80MetabaseUtility
             {
                 ServerManager manager = new ServerManager();
                 Microsoft.Web.Administration.Configuration config = manager.GetApplicationHostConfiguration();
-                ConfigurationSection pathsSection = config.GetSection("system.applicationHost/sites");
-                ConfigurationElementCollection sitelist = pathsSection.GetCollection();
+                ConfigurationSection sitesSection = config.GetSection("system.applicationHost/sites");
+                ConfigurationElementCollection sitelist = sitesSection.GetCollection();
 
                 foreach (ConfigurationElement site in sitelist)
                 {
