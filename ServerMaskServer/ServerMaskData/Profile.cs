@@ -177,7 +177,7 @@ namespace ServerMaskData
             enHeaderR = frmprofile.enHeaderR;
             foreach (string item in frmprofile.headersR)
             {
-               headersR.Add((string)item.Clone());
+               headersR.Add(item);
             }
 
             // Cookie
@@ -193,7 +193,7 @@ namespace ServerMaskData
             decoyInt = frmprofile.decoyInt;
             foreach (string item in frmprofile.decoys)
             {
-               decoys.Add((string)item.Clone());
+               decoys.Add(item);
             }
 
             //Custom Errors
@@ -206,23 +206,23 @@ namespace ServerMaskData
             enDynamic = frmprofile.enDynamic;
             foreach (string item in frmprofile.extList)
             {
-               extList.Add((string)item.Clone());
+               extList.Add(item);
             }
 
             foreach (string item in frmprofile.dynExtList)
             {
-               dynExtList.Add((string)item.Clone());
+               dynExtList.Add(item);
             }
 
             enImage = frmprofile.enImage;
             foreach (string item in frmprofile.imgFilters)
             {
-               imgFilters.Add((string)item.Clone());
+               imgFilters.Add(item);
             }
 
             foreach (string item in frmprofile.imgExts)
             {
-               imgExts.Add((string)item.Clone());
+               imgExts.Add(item);
             }
 
             //Emulate ETAG
@@ -253,7 +253,7 @@ namespace ServerMaskData
             xContSecPol = frmprofile.xContSecPol;
             foreach (string item in frmprofile.xSecPolicies)
             {
-               xSecPolicies.Add((string)item.Clone());
+               xSecPolicies.Add(item);
             }
             xAcsCtlAlwOrg = frmprofile.xAcsCtlAlwOrg;
             xAcsCtlAlwDomains = frmprofile.xAcsCtlAlwDomains;
